@@ -1,0 +1,9 @@
+namespace SDEvents
+{
+	public class BoardPanEnded : Event
+	{
+		public BoardPanEnded()
+		{
+		}
+	}
+}

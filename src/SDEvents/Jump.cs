@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace SDEvents
+{
+    public class Jump : Event
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace SDEvents
+{
+	public class LevelRestarted : Event 
+	{
+		public LevelRestarted ()
+		{
+		}
+	}
+}

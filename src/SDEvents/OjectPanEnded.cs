@@ -1,0 +1,9 @@
+namespace SDEvents
+{
+	public class OjectPanEnded : Event
+	{
+		public OjectPanEnded()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace SDEvents
+{
+	public class PlayerDied : Event 
+	{
+		public PlayerDied ()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace SDEvents
+{
+	public class PlayerTookDamage : Event 
+	{
+		public PlayerTookDamage ()
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace SDFrame.Movement
+{
+    public class MovementInput : SDSystem
+    {
+    }
+}
