@@ -44,6 +44,11 @@ public class LevelHandler : SDSystem
 		gameObject.registerBroadcastHandler<SDEvents.PausedGame>(pausedHandler);
 	}
 
+	void OnLevelWasLoaded(int level)
+	{
+		gameObject.messageBroadcast(new SDEvents.LevelLoaded(level));
+	}
+
 	private void levelLoadedHandler(SDEvents.LevelLoaded e)
 	{
 		// Broadcast handlers are static and outlive scenes, so the old scene's handlers are

@@ -1,0 +1,9 @@
+namespace SDEvents
+{
+	public class BoughtUnit : Event
+	{
+		public BoughtUnit()
+		{
+		}
+	}
+}

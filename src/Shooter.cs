@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Shooter : MonoBehaviour
+{
+	public float projectileSpeed;
+}
