@@ -76,7 +76,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				if (GetComponent(r.type) == null) AddComponent(r.type);
+				if (!components.Any(r.type.IsInstanceOfType)) AddComponent(r.type);
 			}
 			var c = (Component)Activator.CreateInstance(type);
 			c.go = this;
@@ -84,7 +84,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T GetComponent<T>() { return live.OfType<T>().FirstOrDefault(); }
 		public T[] GetComponents<T>() { return live.OfType<T>().ToArray(); }
 		public T[] GetComponentsInChildren<T>() { return transform.tree().SelectMany(t => t.gameObject.components.OfType<T>()).ToArray(); }
