@@ -64,8 +64,9 @@ namespace UnityEngine
 			float nearest = float.PositiveInfinity;
 			foreach (var c in Engine.all<Collider2D>())
 			{
+				if ((layerMask & 1 << c.gameObject.layer) == 0) continue;
 				float t = Physics.cast(origin, direction, distance, c.transform, 2);
-				if ((layerMask & 1 << c.gameObject.layer) != 0 && t >= 0 && t < nearest)
+				if (t >= 0 && t < nearest)
 				{
 					nearest = t;
 					hit.collider = c;
