@@ -61,18 +61,9 @@ namespace UnityEngine
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			var hit = new RaycastHit2D();
-			float nearest = float.PositiveInfinity;
-			foreach (var c in Engine.all<Collider2D>())
-			{
-				if ((layerMask & 1 << c.gameObject.layer) == 0) continue;
-				float t = Physics.cast(origin, direction, distance, c.transform, 2);
-				if (t >= 0 && t < nearest)
-				{
-					nearest = t;
-					hit.collider = c;
-					hit.point = origin + direction.normalized * t;
-				}
-			}
+			float t;
+			hit.collider = Physics.nearest<Collider2D>(origin, direction, distance, layerMask, 2, out t);
+			if (hit) hit.point = origin + direction.normalized * t;
 			return hit;
 		}
 
@@ -120,19 +111,31 @@ namespace UnityEngine
 	{
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
-			hitInfo = new RaycastHit();
-			float nearest = float.PositiveInfinity;
-			foreach (var c in Engine.all<Collider>())
+			float t;
+			hitInfo = new RaycastHit { collider = nearest<Collider>(origin, direction, maxDistance, ~0, 3, out t) };
+			if (hitInfo.collider == null) return false;
+			hitInfo.point = origin + direction.normalized * t;
+			return true;
+		}
+
+		/// <summary>
+		/// The collider of a layer in the mask that the ray enters first, and how far along the ray; null for none.
+		/// </summary>
+		internal static T nearest<T>(Vector3 origin, Vector3 direction, float distance, int layerMask, int dimensions, out float at) where T : Component
+		{
+			T found = null;
+			at = 0;
+			foreach (var c in Engine.all<T>())
 			{
-				float t = cast(origin, direction, maxDistance, c.transform, 3);
-				if (t >= 0 && t < nearest)
+				if ((layerMask & 1 << c.gameObject.layer) == 0) continue;
+				float t = cast(origin, direction, distance, c.transform, dimensions);
+				if (t >= 0 && (found == null || t < at))
 				{
-					nearest = t;
-					hitInfo.collider = c;
-					hitInfo.point = origin + direction.normalized * t;
+					found = c;
+					at = t;
 				}
 			}
-			return hitInfo.collider != null;
+			return found;
 		}
 
 		/// <summary>
