@@ -108,6 +108,7 @@ public class PlayTests : SceneTest
 		red.AddComponent<LineShooterFeedback>().lineRendererPrefab = linePrefab;
 		piece(2, 0, 0);
 		piece(4, 0, 1);
+		piece(6, 0, 1);
 		run(1);
 		var line = red.transform.GetChild(0).GetComponent<LineRenderer>();
 		Assert.Equal(new Color(1, 0, 0, 0), line.startColor);
