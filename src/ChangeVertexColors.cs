@@ -14,8 +14,9 @@ public class ChangeVertexColors : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // This flips the component off after its first Update has run, so the mesh is recolored
+        // Runs the first Update here and then flips the component off, so the mesh is recolored
         // once and not every frame.
+        Update();
         enabled = !enabled;
     }
 

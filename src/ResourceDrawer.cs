@@ -20,6 +20,7 @@ public class ResourceDrawer : SDSystem
 			resourceGOList.ForEach(delegate(GameObject go) {
 				Destroy(go);
 			});
+			resourceGOList.Clear();
 			createPrefabs(value);
 		}
 	}

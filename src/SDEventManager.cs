@@ -125,7 +125,16 @@ public class SDEventManager : MonoBehaviour
 
     public void handlersMaintanance()
     {
-        localDelegates.Remove(null);
-        broadcastDelegates.Remove(null);
+        // Drops the types whose handler has become null.
+        foreach (var table in new[] { localDelegates, broadcastDelegates })
+        {
+            foreach (var type in new List<System.Type>(table.Keys))
+            {
+                if (table[type] == null)
+                {
+                    table.Remove(type);
+                }
+            }
+        }
     }
 }

@@ -91,14 +91,12 @@ public class EngineTests : SceneTest
 		var recolor = go.AddComponent<ChangeVertexColors>();
 		recolor.newColor = new Color(0, 1, 0);
 		run(1);
-		// Start turns it off; the editor's next repaint turns it on again.
-		Assert.False(recolor.enabled);
-		recolor.enabled = true;
-
-		run(1);
 		var first = go.GetComponent<MeshFilter>().mesh;
 		Assert.Equal(Enumerable.Repeat(new Color(0, 1, 0), 3), first.colors);
 		Assert.Empty(shared.colors);
+		// Start recolors once and turns it off; turning it on again recolors a new copy.
+		Assert.False(recolor.enabled);
+		recolor.enabled = true;
 		run(1);
 		Assert.False(first);
 		Assert.NotSame(first, go.GetComponent<MeshFilter>().mesh);

@@ -41,6 +41,7 @@ public class EventTests : SceneTest
 		Assert.Equal(new[] { 1, 2 }, heard);
 
 		heard.Clear();
+		go.events().handlersMaintanance();
 		go.events().removeEventListener(first);
 		SDEventManager.clearBroadcastListeners();
 		go.messageLocal(new Damage(1));

@@ -66,6 +66,8 @@ public class TweenTests : SceneTest
 		run(4);
 		near(new Vector3(1, 3, 0), text.position);
 		near(Vector3.zero, text.localScale);
+		Assert.False(text.gameObject);
+		Assert.False(copy.gameObject);
 	}
 
 	[Fact]

@@ -52,8 +52,8 @@ namespace SDFrame
             // SetRelative makes offset a displacement from the start position, not a target point.
             go.transform.DOMove(offset, duration).SetRelative().SetEase(Ease.InOutSine);
             // Grows with a bounce over the first half and shrinks over the second, e.g. 0.5 s up
-            // and then 0.5 s down for a 1 s duration.
-            DOTween.Sequence().Append(go.transform.DOScale(scale, duration / 2f).SetEase(Ease.OutBounce)).Append(go.transform.DOScale(Vector3.zero, duration / 2f).SetEase(Ease.InSine));
+            // and then 0.5 s down for a 1 s duration, and is then destroyed.
+            DOTween.Sequence().Append(go.transform.DOScale(scale, duration / 2f).SetEase(Ease.OutBounce)).Append(go.transform.DOScale(Vector3.zero, duration / 2f).SetEase(Ease.InSine)).OnComplete(() => Destroy(go));
         }
 
     }
