@@ -41,9 +41,9 @@ public class BoardTapHandler : MonoBehaviour
 
 		var pan = sender as PanGesture;
 		// ScreenToWorldPoint keeps the camera's z, and that is lost when converting to a Vector2.
-		var localpos = Camera.main.ScreenToWorldPoint(pan.ScreenPosition);
+		var worldPos = Camera.main.ScreenToWorldPoint(pan.ScreenPosition);
 
-		currentGO.messageLocal(new BoardPanRepeated(localpos, pan));
+		currentGO.messageLocal(new BoardPanRepeated(worldPos, pan));
 	}
 	
 	private void panCompleted(object sender, EventArgs eventArgs)

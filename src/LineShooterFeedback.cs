@@ -27,8 +27,8 @@ public class LineShooterFeedback : RotationVisualFeedback
 			hit = Physics2D.Raycast(start + direction * MINRAYDEPTH, direction, 
 			                        Mathf.Infinity, RAYCASTLAYER);
 
-			Team hitObj = hit.collider != null ? hit.collider.GetComponent<Team>() : null;
-			if (hitObj == null || hitObj.team != GetComponent<Team>().team) 
+			Team hitTeam = hit.collider != null ? hit.collider.GetComponent<Team>() : null;
+			if (hitTeam == null || hitTeam.team != GetComponent<Team>().team) 
 			{
 				linecastLoop = false;
 			} 

@@ -14,16 +14,16 @@ public class PCOnlyRotation : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(1))
 		{
-			var ray = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), 
+			var hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), 
 			                            Vector2.zero, 
 			                            0f, 
 			                            1 << (int)BoardLayerMask.board);
 
 			// Only colliders on the board layer that carry a TouchControl can be selected.
-			if(ray.collider != null && ray.collider.GetComponent<TouchControl>())
+			if(hit.collider != null && hit.collider.GetComponent<TouchControl>())
 			{
-				teamControlled = ray.collider.GetComponent<Team>().team;
-				TouchControl.selected[teamControlled] = ray.collider.gameObject;
+				teamControlled = hit.collider.GetComponent<Team>().team;
+				TouchControl.selected[teamControlled] = hit.collider.gameObject;
 			}
 		}
 
