@@ -9,7 +9,7 @@ public class MortarShot : Projectile
 	{
 		base.Start ();
 
-		transform.DORotate (UnityEngine.Vector3.forward * 360 * 1, 1f, RotateMode.LocalAxisAdd).SetEase (Ease.Linear).SetLoops(-1);
+		transform.DORotate (UnityEngine.Vector3.forward * 360, 1f, RotateMode.LocalAxisAdd).SetEase (Ease.Linear).SetLoops(-1);
 		// Moves by exactly one velocity vector over floatTime, then damages itself, which
 		// Projectile turns into Killed to burst.
 		transform.DOMove (transform.position + (UnityEngine.Vector3)(rigidbody2D.velocity), floatTime, false)

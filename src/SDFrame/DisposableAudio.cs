@@ -36,7 +36,7 @@ namespace SDFrame
             go.audio.Play();
             // The lifetime equals the clip length in seconds, so a 1.5 s clip removes its object
             // after 1.5 s.
-            Destroy(go.gameObject, go.audio.clip.length);
+            Destroy(go, go.audio.clip.length);
         }
     }
 }
